@@ -51,5 +51,20 @@ namespace NETWORKLIST
         [return: MarshalAs(UnmanagedType.Interface)]
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime), DispId(4)]
         public virtual extern INetworkConnection GetNetworkConnection([In] Guid gdNetworkConnectionId);
+        /// <summary>
+        /// Events of the source interfaces, in ComSourceInterfaces order; the runtime hands each add
+        /// and remove to the event provider that the _Event interface names.
+        /// </summary>
+        public virtual extern event INetworkEvents_NetworkAddedEventHandler NetworkAdded;
+        public virtual extern event INetworkEvents_NetworkDeletedEventHandler NetworkDeleted;
+        public virtual extern event INetworkEvents_NetworkConnectivityChangedEventHandler NetworkConnectivityChanged;
+        public virtual extern event INetworkEvents_NetworkPropertyChangedEventHandler NetworkPropertyChanged;
+        public virtual extern event INetworkConnectionEvents_NetworkConnectionConnectivityChangedEventHandler NetworkConnectionConnectivityChanged;
+        public virtual extern event INetworkConnectionEvents_NetworkConnectionPropertyChangedEventHandler NetworkConnectionPropertyChanged;
+        public virtual extern event INetworkListManagerEvents_ConnectivityChangedEventHandler ConnectivityChanged;
+        public virtual extern event INetworkCostManagerEvents_CostChangedEventHandler CostChanged;
+        public virtual extern event INetworkCostManagerEvents_DataPlanStatusChangedEventHandler DataPlanStatusChanged;
+        public virtual extern event INetworkConnectionCostEvents_ConnectionCostChangedEventHandler ConnectionCostChanged;
+        public virtual extern event INetworkConnectionCostEvents_ConnectionDataPlanStatusChangedEventHandler ConnectionDataPlanStatusChanged;
     }
 }

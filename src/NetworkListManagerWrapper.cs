@@ -786,6 +786,298 @@ namespace NETWORKLIST
     }
 
     /// <summary>
+    /// Sink for machine-wide connectivity changes; the interface has a single method.
+    /// </summary>
+    [ClassInterface(ClassInterfaceType.None), TypeLibType(TypeLibTypeFlags.FHidden), ComVisible(true)]
+    public sealed class INetworkListManagerEvents_SinkHelper : INetworkListManagerEvents
+    {
+        public int m_dwCookie;
+        public INetworkListManagerEvents_ConnectivityChangedEventHandler m_ConnectivityChangedDelegate;
+
+        public void ConnectivityChanged(NLM_CONNECTIVITY newConnectivity)
+        {
+            if (this.m_ConnectivityChangedDelegate != null)
+            {
+                this.m_ConnectivityChangedDelegate(newConnectivity);
+            }
+        }
+
+        internal INetworkListManagerEvents_SinkHelper()
+        {
+            this.m_dwCookie = 0;
+            this.m_ConnectivityChangedDelegate = null;
+        }
+    }
+
+    /// <summary>
+    /// Connectivity events provider, with the same lazy Init, one-sink-per-handler and
+    /// release-on-last-remove rules as the providers above.
+    /// </summary>
+    internal sealed class INetworkListManagerEvents_EventProvider : INetworkListManagerEvents_Event, IDisposable
+    {
+        private System.Runtime.InteropServices.ComTypes.IConnectionPointContainer m_ConnectionPointContainer;
+        private ArrayList m_aEventSinkHelpers;
+        private System.Runtime.InteropServices.ComTypes.IConnectionPoint m_ConnectionPoint;
+
+        public INetworkListManagerEvents_EventProvider(Object container)
+        {
+            this.m_ConnectionPointContainer = (System.Runtime.InteropServices.ComTypes.IConnectionPointContainer)container;
+        }
+
+        private void Init()
+        {
+            System.Runtime.InteropServices.ComTypes.IConnectionPoint point;
+            // DCB00001-570F-4A9B-8D69-199FDBA5723B, in the byte order of the first Init.
+            Guid riid = new Guid(new byte[] { 1, 0, 0xb0, 220, 15, 0x57, 0x9b, 0x4a, 0x8d, 0x69, 0x19, 0x9f, 0xdb, 0xa5, 0x72, 0x3b });
+            this.m_ConnectionPointContainer.FindConnectionPoint(ref riid, out point);
+            this.m_ConnectionPoint = (System.Runtime.InteropServices.ComTypes.IConnectionPoint)point;
+            this.m_aEventSinkHelpers = new ArrayList();
+        }
+
+        public event INetworkListManagerEvents_ConnectivityChangedEventHandler ConnectivityChanged
+        {
+            add
+            {
+                lock (this)
+                {
+                    if (this.m_ConnectionPoint == null)
+                    {
+                        this.Init();
+                    }
+                    INetworkListManagerEvents_SinkHelper sinkHelper = new INetworkListManagerEvents_SinkHelper();
+                    int pdwCookie = 0;
+                    this.m_ConnectionPoint.Advise(sinkHelper, out pdwCookie);
+                    sinkHelper.m_dwCookie = pdwCookie;
+                    sinkHelper.m_ConnectivityChangedDelegate = value;
+                    this.m_aEventSinkHelpers.Add(sinkHelper);
+                }
+            }
+            remove
+            {
+                lock (this)
+                {
+                    if (this.m_aEventSinkHelpers != null)
+                    {
+                        int count = this.m_aEventSinkHelpers.Count;
+                        int index = 0;
+                        if (0 < count)
+                        {
+                            while (true)
+                            {
+                                INetworkListManagerEvents_SinkHelper helper = (INetworkListManagerEvents_SinkHelper)this.m_aEventSinkHelpers[index];
+                                if ((helper.m_ConnectivityChangedDelegate != null) && helper.m_ConnectivityChangedDelegate.Equals(value))
+                                {
+                                    this.m_aEventSinkHelpers.RemoveAt(index);
+                                    this.m_ConnectionPoint.Unadvise(helper.m_dwCookie);
+                                    if (count <= 1)
+                                    {
+                                        Marshal.ReleaseComObject(this.m_ConnectionPoint);
+                                        this.m_ConnectionPoint = null;
+                                        this.m_aEventSinkHelpers = null;
+                                    }
+                                    break;
+                                }
+                                index++;
+                                if (index >= count)
+                                {
+                                    break;
+                                }
+                            }
+                        }
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// Only suppresses finalization. Attached handlers keep their connections.
+        /// </summary>
+        public void Dispose()
+        {
+            GC.SuppressFinalize(this);
+        }
+    }
+
+    /// <summary>
+    /// Sink for destination cost changes. The address arrives by reference and is handed on to the
+    /// delegate the same way.
+    /// </summary>
+    [ClassInterface(ClassInterfaceType.None), TypeLibType(TypeLibTypeFlags.FHidden), ComVisible(true)]
+    public sealed class INetworkCostManagerEvents_SinkHelper : INetworkCostManagerEvents
+    {
+        public int m_dwCookie;
+        public INetworkCostManagerEvents_CostChangedEventHandler m_CostChangedDelegate;
+        public INetworkCostManagerEvents_DataPlanStatusChangedEventHandler m_DataPlanStatusChangedDelegate;
+
+        public void CostChanged(uint newCost, ref NLM_SOCKADDR pDestAddr)
+        {
+            if (this.m_CostChangedDelegate != null)
+            {
+                this.m_CostChangedDelegate(newCost, ref pDestAddr);
+            }
+        }
+
+        public void DataPlanStatusChanged(ref NLM_SOCKADDR pDestAddr)
+        {
+            if (this.m_DataPlanStatusChangedDelegate != null)
+            {
+                this.m_DataPlanStatusChangedDelegate(ref pDestAddr);
+            }
+        }
+
+        internal INetworkCostManagerEvents_SinkHelper()
+        {
+            this.m_dwCookie = 0;
+            this.m_CostChangedDelegate = null;
+            this.m_DataPlanStatusChangedDelegate = null;
+        }
+    }
+
+    /// <summary>
+    /// Destination cost events provider, following the rules of the providers above; both events
+    /// share one sink list and one connection point.
+    /// </summary>
+    internal sealed class INetworkCostManagerEvents_EventProvider : INetworkCostManagerEvents_Event, IDisposable
+    {
+        private System.Runtime.InteropServices.ComTypes.IConnectionPointContainer m_ConnectionPointContainer;
+        private ArrayList m_aEventSinkHelpers;
+        private System.Runtime.InteropServices.ComTypes.IConnectionPoint m_ConnectionPoint;
+
+        public INetworkCostManagerEvents_EventProvider(Object container)
+        {
+            this.m_ConnectionPointContainer = (System.Runtime.InteropServices.ComTypes.IConnectionPointContainer)container;
+        }
+
+        private void Init()
+        {
+            System.Runtime.InteropServices.ComTypes.IConnectionPoint point;
+            // DCB00009-570F-4A9B-8D69-199FDBA5723B, in the byte order of the first Init.
+            Guid riid = new Guid(new byte[] { 9, 0, 0xb0, 220, 15, 0x57, 0x9b, 0x4a, 0x8d, 0x69, 0x19, 0x9f, 0xdb, 0xa5, 0x72, 0x3b });
+            this.m_ConnectionPointContainer.FindConnectionPoint(ref riid, out point);
+            this.m_ConnectionPoint = (System.Runtime.InteropServices.ComTypes.IConnectionPoint)point;
+            this.m_aEventSinkHelpers = new ArrayList();
+        }
+
+        public event INetworkCostManagerEvents_CostChangedEventHandler CostChanged
+        {
+            add
+            {
+                lock (this)
+                {
+                    if (this.m_ConnectionPoint == null)
+                    {
+                        this.Init();
+                    }
+                    INetworkCostManagerEvents_SinkHelper sinkHelper = new INetworkCostManagerEvents_SinkHelper();
+                    int pdwCookie = 0;
+                    this.m_ConnectionPoint.Advise(sinkHelper, out pdwCookie);
+                    sinkHelper.m_dwCookie = pdwCookie;
+                    sinkHelper.m_CostChangedDelegate = value;
+                    this.m_aEventSinkHelpers.Add(sinkHelper);
+                }
+            }
+            remove
+            {
+                lock (this)
+                {
+                    if (this.m_aEventSinkHelpers != null)
+                    {
+                        int count = this.m_aEventSinkHelpers.Count;
+                        int index = 0;
+                        if (0 < count)
+                        {
+                            while (true)
+                            {
+                                INetworkCostManagerEvents_SinkHelper helper = (INetworkCostManagerEvents_SinkHelper)this.m_aEventSinkHelpers[index];
+                                if ((helper.m_CostChangedDelegate != null) && helper.m_CostChangedDelegate.Equals(value))
+                                {
+                                    this.m_aEventSinkHelpers.RemoveAt(index);
+                                    this.m_ConnectionPoint.Unadvise(helper.m_dwCookie);
+                                    if (count <= 1)
+                                    {
+                                        Marshal.ReleaseComObject(this.m_ConnectionPoint);
+                                        this.m_ConnectionPoint = null;
+                                        this.m_aEventSinkHelpers = null;
+                                    }
+                                    break;
+                                }
+                                index++;
+                                if (index >= count)
+                                {
+                                    break;
+                                }
+                            }
+                        }
+                    }
+                }
+            }
+        }
+
+        public event INetworkCostManagerEvents_DataPlanStatusChangedEventHandler DataPlanStatusChanged
+        {
+            add
+            {
+                lock (this)
+                {
+                    if (this.m_ConnectionPoint == null)
+                    {
+                        this.Init();
+                    }
+                    INetworkCostManagerEvents_SinkHelper sinkHelper = new INetworkCostManagerEvents_SinkHelper();
+                    int pdwCookie = 0;
+                    this.m_ConnectionPoint.Advise(sinkHelper, out pdwCookie);
+                    sinkHelper.m_dwCookie = pdwCookie;
+                    sinkHelper.m_DataPlanStatusChangedDelegate = value;
+                    this.m_aEventSinkHelpers.Add(sinkHelper);
+                }
+            }
+            remove
+            {
+                lock (this)
+                {
+                    if (this.m_aEventSinkHelpers != null)
+                    {
+                        int count = this.m_aEventSinkHelpers.Count;
+                        int index = 0;
+                        if (0 < count)
+                        {
+                            while (true)
+                            {
+                                INetworkCostManagerEvents_SinkHelper helper = (INetworkCostManagerEvents_SinkHelper)this.m_aEventSinkHelpers[index];
+                                if ((helper.m_DataPlanStatusChangedDelegate != null) && helper.m_DataPlanStatusChangedDelegate.Equals(value))
+                                {
+                                    this.m_aEventSinkHelpers.RemoveAt(index);
+                                    this.m_ConnectionPoint.Unadvise(helper.m_dwCookie);
+                                    if (count <= 1)
+                                    {
+                                        Marshal.ReleaseComObject(this.m_ConnectionPoint);
+                                        this.m_ConnectionPoint = null;
+                                        this.m_aEventSinkHelpers = null;
+                                    }
+                                    break;
+                                }
+                                index++;
+                                if (index >= count)
+                                {
+                                    break;
+                                }
+                            }
+                        }
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// Only suppresses finalization. Attached handlers keep their connections.
+        /// </summary>
+        public void Dispose()
+        {
+            GC.SuppressFinalize(this);
+        }
+    }
+
+    /// <summary>
     /// Declared IUnknown-only, so it has no dispatch ids and calls follow declaration order.
     /// </summary>
     [ComImport, Guid("3127CA40-446E-11CE-8135-00AA004BB851"), InterfaceType(ComInterfaceType.InterfaceIsIUnknown), ComVisible(true)]
