@@ -5,8 +5,8 @@ namespace NETWORKLIST
     using System.Runtime.InteropServices;
 
     /// <summary>
-    /// Dispatch-capable interface; DispIds 5 and 6 are not declared, so members must keep their own
-    /// DispIds and must not be renumbered.
+    /// Dual interface: calls go through the vtable, so the order of declarations must match the
+    /// native layout, and members must keep their own DispIds.
     /// </summary>
     [ComImport, Guid("DCB00000-570F-4A9B-8D69-199FDBA5723B"), TypeLibType((short) 4160), ComVisible(true)]
     public interface INetworkListManager
@@ -29,6 +29,12 @@ namespace NETWORKLIST
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime), DispId(4)]
         [return: MarshalAs(UnmanagedType.Interface)]
         INetworkConnection GetNetworkConnection([In] Guid gdNetworkConnectionId);
+
+        [DispId(5)]
+        bool IsConnectedToInternet { [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime), DispId(5)] get; }
+
+        [DispId(6)]
+        bool IsConnected { [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime), DispId(6)] get; }
 
         /// <summary>
         /// Machine-wide connectivity given as NLM_CONNECTIVITY bits.

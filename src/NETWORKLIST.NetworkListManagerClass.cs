@@ -51,6 +51,10 @@ namespace NETWORKLIST
         [return: MarshalAs(UnmanagedType.Interface)]
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime), DispId(4)]
         public virtual extern INetworkConnection GetNetworkConnection([In] Guid gdNetworkConnectionId);
+        [DispId(5)]
+        public virtual extern bool IsConnectedToInternet { [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime), DispId(5)] get; }
+        [DispId(6)]
+        public virtual extern bool IsConnected { [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime), DispId(6)] get; }
         /// <summary>
         /// Events of the source interfaces, in ComSourceInterfaces order; the runtime hands each add
         /// and remove to the event provider that the _Event interface names.

@@ -266,11 +266,24 @@ namespace NETWORKLIST
         }
 
         /// <summary>
-        /// Only suppresses finalization. Active Advise connections and the connection point are not
-        /// released here; they are released only when the last handler is removed.
+        /// Unadvises every sink that is still attached and releases the connection point, as the
+        /// removal of the last handler does.
         /// </summary>
         public void Dispose()
         {
+            lock (this)
+            {
+                if (this.m_ConnectionPoint != null)
+                {
+                    foreach (INetworkConnectionEvents_SinkHelper helper in this.m_aEventSinkHelpers)
+                    {
+                        this.m_ConnectionPoint.Unadvise(helper.m_dwCookie);
+                    }
+                    Marshal.ReleaseComObject(this.m_ConnectionPoint);
+                    this.m_ConnectionPoint = null;
+                    this.m_aEventSinkHelpers = null;
+                }
+            }
             GC.SuppressFinalize(this);
         }
     }
@@ -587,11 +600,24 @@ namespace NETWORKLIST
         }
 
         /// <summary>
-        /// Only suppresses finalization. Connections held by handlers that are still attached stay
-        /// advised.
+        /// Unadvises every sink that is still attached and releases the connection point, as the
+        /// removal of the last handler does.
         /// </summary>
         public void Dispose()
         {
+            lock (this)
+            {
+                if (this.m_ConnectionPoint != null)
+                {
+                    foreach (INetworkEvents_SinkHelper helper in this.m_aEventSinkHelpers)
+                    {
+                        this.m_ConnectionPoint.Unadvise(helper.m_dwCookie);
+                    }
+                    Marshal.ReleaseComObject(this.m_ConnectionPoint);
+                    this.m_ConnectionPoint = null;
+                    this.m_aEventSinkHelpers = null;
+                }
+            }
             GC.SuppressFinalize(this);
         }
     }
@@ -777,10 +803,24 @@ namespace NETWORKLIST
         }
 
         /// <summary>
-        /// Only suppresses finalization. Attached handlers keep their connections.
+        /// Unadvises every sink that is still attached and releases the connection point, as the
+        /// removal of the last handler does.
         /// </summary>
         public void Dispose()
         {
+            lock (this)
+            {
+                if (this.m_ConnectionPoint != null)
+                {
+                    foreach (INetworkConnectionCostEvents_SinkHelper helper in this.m_aEventSinkHelpers)
+                    {
+                        this.m_ConnectionPoint.Unadvise(helper.m_dwCookie);
+                    }
+                    Marshal.ReleaseComObject(this.m_ConnectionPoint);
+                    this.m_ConnectionPoint = null;
+                    this.m_aEventSinkHelpers = null;
+                }
+            }
             GC.SuppressFinalize(this);
         }
     }
@@ -890,10 +930,24 @@ namespace NETWORKLIST
         }
 
         /// <summary>
-        /// Only suppresses finalization. Attached handlers keep their connections.
+        /// Unadvises every sink that is still attached and releases the connection point, as the
+        /// removal of the last handler does.
         /// </summary>
         public void Dispose()
         {
+            lock (this)
+            {
+                if (this.m_ConnectionPoint != null)
+                {
+                    foreach (INetworkListManagerEvents_SinkHelper helper in this.m_aEventSinkHelpers)
+                    {
+                        this.m_ConnectionPoint.Unadvise(helper.m_dwCookie);
+                    }
+                    Marshal.ReleaseComObject(this.m_ConnectionPoint);
+                    this.m_ConnectionPoint = null;
+                    this.m_aEventSinkHelpers = null;
+                }
+            }
             GC.SuppressFinalize(this);
         }
     }
@@ -1069,10 +1123,24 @@ namespace NETWORKLIST
         }
 
         /// <summary>
-        /// Only suppresses finalization. Attached handlers keep their connections.
+        /// Unadvises every sink that is still attached and releases the connection point, as the
+        /// removal of the last handler does.
         /// </summary>
         public void Dispose()
         {
+            lock (this)
+            {
+                if (this.m_ConnectionPoint != null)
+                {
+                    foreach (INetworkCostManagerEvents_SinkHelper helper in this.m_aEventSinkHelpers)
+                    {
+                        this.m_ConnectionPoint.Unadvise(helper.m_dwCookie);
+                    }
+                    Marshal.ReleaseComObject(this.m_ConnectionPoint);
+                    this.m_ConnectionPoint = null;
+                    this.m_aEventSinkHelpers = null;
+                }
+            }
             GC.SuppressFinalize(this);
         }
     }

@@ -114,6 +114,16 @@ namespace NETWORKLIST.Stubs
             return this.networks.First(network => network.ConnectionId == gdNetworkConnectionId);
         }
 
+        public bool IsConnectedToInternet
+        {
+            get { return this.networks.Any(network => network.IsConnectedToInternet); }
+        }
+
+        public bool IsConnected
+        {
+            get { return this.networks.Any(network => network.IsConnected); }
+        }
+
         public NLM_CONNECTIVITY GetConnectivity()
         {
             return this.networks.Aggregate(NLM_CONNECTIVITY.NLM_CONNECTIVITY_DISCONNECTED, (all, network) => all | network.Connectivity);
@@ -288,6 +298,16 @@ namespace NETWORKLIST.Stubs
                 this.providers.Add(typeof(T), provider);
             }
             return (T) provider;
+        }
+
+        // The runtime's step on Marshal.FinalReleaseComObject: each event provider is disposed.
+
+        public void FinalRelease()
+        {
+            foreach (IDisposable provider in this.providers.Values)
+            {
+                provider.Dispose();
+            }
         }
 
         public event INetworkEvents_NetworkAddedEventHandler NetworkAdded

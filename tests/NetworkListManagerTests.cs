@@ -197,5 +197,33 @@ namespace NETWORKLIST.Tests
 
             Assert.Empty(heard);
         }
+
+        [Fact]
+        public void DisposingEachProviderUnadvisesTheSinksStillAttachedThenReleaseNeedsCom()
+        {
+            List<string> heard = new List<string>();
+            NetworkListService networks = new NetworkListService();
+            ((INetworkEvents_Event)networks).NetworkAdded += id => heard.Add("added");
+            ((INetworkEvents_Event)networks).NetworkDeleted += id => heard.Add("deleted");
+            NetworkListService connections = new NetworkListService();
+            ((INetworkConnectionEvents_Event)connections).NetworkConnectionConnectivityChanged += (id, connectivity) => heard.Add("connection");
+            NetworkListService machine = new NetworkListService();
+            ((INetworkListManagerEvents_Event)machine).ConnectivityChanged += connectivity => heard.Add("machine");
+            NetworkListService cost = new NetworkListService();
+            ((INetworkCostManagerEvents_Event)cost).CostChanged += (uint newCost, ref NLM_SOCKADDR address) => heard.Add("cost");
+            NetworkListService connectionCost = new NetworkListService();
+            ((INetworkConnectionCostEvents_Event)connectionCost).ConnectionCostChanged += (id, newCost) => heard.Add("connection cost");
+
+            foreach (NetworkListService service in new[] { networks, connections, machine, cost, connectionCost })
+            {
+                Assert.Throws<PlatformNotSupportedException>(service.FinalRelease);
+                Guid home = service.AddNetwork("Home", Local);
+                service.SetConnectivity(home, Internet);
+                ((INetworkListManager)service).ClearSimulatedProfileInfo();
+                service.DeleteNetwork(home);
+            }
+
+            Assert.Empty(heard);
+        }
     }
 }
