@@ -5,10 +5,10 @@ namespace NETWORKLIST
     using System.Runtime.InteropServices;
 
     /// <summary>
-    /// Dispatch-capable COM interface (TypeLibType 4160); members are bound by their DispId values,
+    /// Dual, dispatch-capable COM interface; members are bound by their DispId values,
     /// so keep each DispId paired with its member when editing.
     /// </summary>
-    [ComImport, Guid("DCB00005-570F-4A9B-8D69-199FDBA5723B"), TypeLibType((short) 4160), ComVisible(true)]
+    [ComImport, Guid("DCB00005-570F-4A9B-8D69-199FDBA5723B"), TypeLibType(TypeLibTypeFlags.FDispatchable | TypeLibTypeFlags.FDual), ComVisible(true)]
     public interface INetworkConnection
     {
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime), DispId(1)]

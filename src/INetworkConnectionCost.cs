@@ -5,10 +5,10 @@ namespace NETWORKLIST
     using System.Runtime.InteropServices;
 
     /// <summary>
-    /// IUnknown-only interface (InterfaceType 1): methods bind by vtable position, so their
+    /// IUnknown-only interface: methods bind by vtable position, so their
     /// declared order must not change.
     /// </summary>
-    [ComImport, Guid("DCB0000A-570F-4A9B-8D69-199FDBA5723B"), InterfaceType((short) 1), ComVisible(true)]
+    [ComImport, Guid("DCB0000A-570F-4A9B-8D69-199FDBA5723B"), InterfaceType(ComInterfaceType.InterfaceIsIUnknown), ComVisible(true)]
     public interface INetworkConnectionCost
     {
         /// <summary>

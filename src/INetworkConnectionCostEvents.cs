@@ -4,7 +4,7 @@ namespace NETWORKLIST
     using System.Runtime.CompilerServices;
     using System.Runtime.InteropServices;
 
-    [ComImport, Guid("DCB0000B-570F-4A9B-8D69-199FDBA5723B"), InterfaceType((short) 1), ComVisible(true)]
+    [ComImport, Guid("DCB0000B-570F-4A9B-8D69-199FDBA5723B"), InterfaceType(ComInterfaceType.InterfaceIsIUnknown), ComVisible(true)]
     public interface INetworkConnectionCostEvents
     {
         /// <summary>

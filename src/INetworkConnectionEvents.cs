@@ -7,7 +7,7 @@ namespace NETWORKLIST
     /// <summary>
     /// Vtable-bound event sink; member order defines the slots the source calls.
     /// </summary>
-    [ComImport, InterfaceType((short) 1), Guid("DCB00007-570F-4A9B-8D69-199FDBA5723B"), TypeLibType((short) 0x100), ComVisible(true)]
+    [ComImport, InterfaceType(ComInterfaceType.InterfaceIsIUnknown), Guid("DCB00007-570F-4A9B-8D69-199FDBA5723B"), TypeLibType(TypeLibTypeFlags.FOleAutomation), ComVisible(true)]
     public interface INetworkConnectionEvents
     {
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]

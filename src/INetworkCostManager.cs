@@ -7,7 +7,7 @@ namespace NETWORKLIST
     /// <summary>
     /// Vtable-bound interface; declaration order must follow the native slot order exactly.
     /// </summary>
-    [ComImport, InterfaceType((short) 1), Guid("DCB00008-570F-4A9B-8D69-199FDBA5723B"), ComVisible(true)]
+    [ComImport, InterfaceType(ComInterfaceType.InterfaceIsIUnknown), Guid("DCB00008-570F-4A9B-8D69-199FDBA5723B"), ComVisible(true)]
     public interface INetworkCostManager
     {
         /// <summary>

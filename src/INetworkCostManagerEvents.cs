@@ -7,7 +7,7 @@ namespace NETWORKLIST
     /// <summary>
     /// Vtable-bound sink; keep member order unchanged.
     /// </summary>
-    [ComImport, InterfaceType((short) 1), Guid("DCB00009-570F-4A9B-8D69-199FDBA5723B"), ComVisible(true)]
+    [ComImport, InterfaceType(ComInterfaceType.InterfaceIsIUnknown), Guid("DCB00009-570F-4A9B-8D69-199FDBA5723B"), ComVisible(true)]
     public interface INetworkCostManagerEvents
     {
         /// <summary>

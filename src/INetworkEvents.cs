@@ -7,7 +7,7 @@ namespace NETWORKLIST
     /// <summary>
     /// Vtable-bound sink for network-level changes; member order defines the slots.
     /// </summary>
-    [ComImport, TypeLibType((short) 0x100), Guid("DCB00004-570F-4A9B-8D69-199FDBA5723B"), InterfaceType((short) 1), ComVisible(true)]
+    [ComImport, TypeLibType(TypeLibTypeFlags.FOleAutomation), Guid("DCB00004-570F-4A9B-8D69-199FDBA5723B"), InterfaceType(ComInterfaceType.InterfaceIsIUnknown), ComVisible(true)]
     public interface INetworkEvents
     {
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]

@@ -8,7 +8,7 @@ namespace NETWORKLIST
     /// Dual interface: calls go through the vtable, so the order of declarations must match the
     /// native layout, and members must keep their own DispIds.
     /// </summary>
-    [ComImport, Guid("DCB00000-570F-4A9B-8D69-199FDBA5723B"), TypeLibType((short) 4160), ComVisible(true)]
+    [ComImport, Guid("DCB00000-570F-4A9B-8D69-199FDBA5723B"), TypeLibType(TypeLibTypeFlags.FDispatchable | TypeLibTypeFlags.FDual), ComVisible(true)]
     public interface INetworkListManager
     {
         /// <summary>

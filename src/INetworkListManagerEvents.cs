@@ -7,7 +7,7 @@ namespace NETWORKLIST
     /// <summary>
     /// Vtable-bound sink holding a single slot.
     /// </summary>
-    [ComImport, InterfaceType((short) 1), Guid("DCB00001-570F-4A9B-8D69-199FDBA5723B"), TypeLibType((short) 0x100), ComVisible(true)]
+    [ComImport, InterfaceType(ComInterfaceType.InterfaceIsIUnknown), Guid("DCB00001-570F-4A9B-8D69-199FDBA5723B"), TypeLibType(TypeLibTypeFlags.FOleAutomation), ComVisible(true)]
     public interface INetworkListManagerEvents
     {
         /// <summary>

@@ -7,7 +7,7 @@ namespace NETWORKLIST
     /// <summary>
     /// Vtable-bound interface; RemoteRead must stay in the first slot and Write in the second.
     /// </summary>
-    [ComImport, Guid("55272A00-42CB-11CE-8135-00AA004BB851"), InterfaceType((short) 1), ComVisible(true)]
+    [ComImport, Guid("55272A00-42CB-11CE-8135-00AA004BB851"), InterfaceType(ComInterfaceType.InterfaceIsIUnknown), ComVisible(true)]
     public interface IPropertyBag
     {
         /// <summary>

@@ -8,7 +8,7 @@ namespace NETWORKLIST
     /// Coclass that exposes every interface above; the ComSourceInterfaces list is null-separated
     /// and names the event sinks that subscribers can attach to.
     /// </summary>
-    [ComImport, ComVisible(true), ClassInterface(ClassInterfaceType.None), ComSourceInterfaces("NETWORKLIST.INetworkEvents\0NETWORKLIST.INetworkConnectionEvents\0NETWORKLIST.INetworkListManagerEvents\0NETWORKLIST.INetworkCostManagerEvents\0NETWORKLIST.INetworkConnectionCostEvents\0"), Guid("DCB00C01-570F-4A9B-8D69-199FDBA5723B"), TypeLibType((short) 2)]
+    [ComImport, ComVisible(true), ClassInterface(ClassInterfaceType.None), ComSourceInterfaces("NETWORKLIST.INetworkEvents\0NETWORKLIST.INetworkConnectionEvents\0NETWORKLIST.INetworkListManagerEvents\0NETWORKLIST.INetworkCostManagerEvents\0NETWORKLIST.INetworkConnectionCostEvents\0"), Guid("DCB00C01-570F-4A9B-8D69-199FDBA5723B"), TypeLibType(TypeLibTypeFlags.FCanCreate)]
     public class NetworkListManagerClass : INetworkListManager, NetworkListManager, INetworkEvents_Event, INetworkCostManager, IPropertyBag, INetworkConnectionEvents_Event, INetworkListManagerEvents_Event, INetworkCostManagerEvents_Event, INetworkConnectionCostEvents_Event
     {
         /// <summary>
