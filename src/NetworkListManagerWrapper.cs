@@ -126,7 +126,7 @@ namespace NETWORKLIST
             // point for this interface id. In that case the field below stays null and the add
             // that called Init fails.
             this.m_ConnectionPointContainer.FindConnectionPoint(ref riid, out point);
-            this.m_ConnectionPoint = (System.Runtime.InteropServices.ComTypes.IConnectionPoint)point;
+            this.m_ConnectionPoint = point;
             this.m_aEventSinkHelpers = new ArrayList();
         }
 
@@ -365,7 +365,7 @@ namespace NETWORKLIST
             // the connection provider's Init.
             Guid riid = new Guid(new byte[] { 4, 0, 0xb0, 220, 15, 0x57, 0x9b, 0x4a, 0x8d, 0x69, 0x19, 0x9f, 0xdb, 0xa5, 0x72, 0x3b });
             this.m_ConnectionPointContainer.FindConnectionPoint(ref riid, out point);
-            this.m_ConnectionPoint = (System.Runtime.InteropServices.ComTypes.IConnectionPoint)point;
+            this.m_ConnectionPoint = point;
             this.m_aEventSinkHelpers = new ArrayList();
         }
 
@@ -683,7 +683,7 @@ namespace NETWORKLIST
             // the first Init applies here as well.
             Guid riid = new Guid(new byte[] { 11, 0, 0xb0, 220, 15, 0x57, 0x9b, 0x4a, 0x8d, 0x69, 0x19, 0x9f, 0xdb, 0xa5, 0x72, 0x3b });
             this.m_ConnectionPointContainer.FindConnectionPoint(ref riid, out point);
-            this.m_ConnectionPoint = (System.Runtime.InteropServices.ComTypes.IConnectionPoint)point;
+            this.m_ConnectionPoint = point;
             this.m_aEventSinkHelpers = new ArrayList();
         }
 
@@ -870,7 +870,7 @@ namespace NETWORKLIST
             // DCB00001-570F-4A9B-8D69-199FDBA5723B, in the byte order of the first Init.
             Guid riid = new Guid(new byte[] { 1, 0, 0xb0, 220, 15, 0x57, 0x9b, 0x4a, 0x8d, 0x69, 0x19, 0x9f, 0xdb, 0xa5, 0x72, 0x3b });
             this.m_ConnectionPointContainer.FindConnectionPoint(ref riid, out point);
-            this.m_ConnectionPoint = (System.Runtime.InteropServices.ComTypes.IConnectionPoint)point;
+            this.m_ConnectionPoint = point;
             this.m_aEventSinkHelpers = new ArrayList();
         }
 
@@ -1008,7 +1008,7 @@ namespace NETWORKLIST
             // DCB00009-570F-4A9B-8D69-199FDBA5723B, in the byte order of the first Init.
             Guid riid = new Guid(new byte[] { 9, 0, 0xb0, 220, 15, 0x57, 0x9b, 0x4a, 0x8d, 0x69, 0x19, 0x9f, 0xdb, 0xa5, 0x72, 0x3b });
             this.m_ConnectionPointContainer.FindConnectionPoint(ref riid, out point);
-            this.m_ConnectionPoint = (System.Runtime.InteropServices.ComTypes.IConnectionPoint)point;
+            this.m_ConnectionPoint = point;
             this.m_aEventSinkHelpers = new ArrayList();
         }
 
