@@ -118,10 +118,7 @@ namespace NETWORKLIST
         private void Init()
         {
             System.Runtime.InteropServices.ComTypes.IConnectionPoint point;
-            // The first four bytes of this array are read as a little-endian 32-bit field by the
-            // Guid(byte[]) constructor, so their order here is not the order in which the text
-            // form of the identifier is written.
-            Guid riid = new Guid(new byte[] { 7, 0, 0xb0, 220, 15, 0x57, 0x9b, 0x4a, 0x8d, 0x69, 0x19, 0x9f, 0xdb, 0xa5, 0x72, 0x3b });
+            Guid riid = typeof(INetworkConnectionEvents).GUID;
             // FindConnectionPoint fails with a COM exception if the container has no connection
             // point for this interface id. In that case the field below stays null and the add
             // that called Init fails.
@@ -361,9 +358,7 @@ namespace NETWORKLIST
         private void Init()
         {
             System.Runtime.InteropServices.ComTypes.IConnectionPoint point;
-            // Differs from the other providers only in the first byte. See the byte-order note on
-            // the connection provider's Init.
-            Guid riid = new Guid(new byte[] { 4, 0, 0xb0, 220, 15, 0x57, 0x9b, 0x4a, 0x8d, 0x69, 0x19, 0x9f, 0xdb, 0xa5, 0x72, 0x3b });
+            Guid riid = typeof(INetworkEvents).GUID;
             this.m_ConnectionPointContainer.FindConnectionPoint(ref riid, out point);
             this.m_ConnectionPoint = point;
             this.m_aEventSinkHelpers = new ArrayList();
@@ -679,9 +674,7 @@ namespace NETWORKLIST
         private void Init()
         {
             System.Runtime.InteropServices.ComTypes.IConnectionPoint point;
-            // Only the first byte differs from the other providers' ids. The byte-order note on
-            // the first Init applies here as well.
-            Guid riid = new Guid(new byte[] { 11, 0, 0xb0, 220, 15, 0x57, 0x9b, 0x4a, 0x8d, 0x69, 0x19, 0x9f, 0xdb, 0xa5, 0x72, 0x3b });
+            Guid riid = typeof(INetworkConnectionCostEvents).GUID;
             this.m_ConnectionPointContainer.FindConnectionPoint(ref riid, out point);
             this.m_ConnectionPoint = point;
             this.m_aEventSinkHelpers = new ArrayList();
@@ -867,8 +860,7 @@ namespace NETWORKLIST
         private void Init()
         {
             System.Runtime.InteropServices.ComTypes.IConnectionPoint point;
-            // DCB00001-570F-4A9B-8D69-199FDBA5723B, in the byte order of the first Init.
-            Guid riid = new Guid(new byte[] { 1, 0, 0xb0, 220, 15, 0x57, 0x9b, 0x4a, 0x8d, 0x69, 0x19, 0x9f, 0xdb, 0xa5, 0x72, 0x3b });
+            Guid riid = typeof(INetworkListManagerEvents).GUID;
             this.m_ConnectionPointContainer.FindConnectionPoint(ref riid, out point);
             this.m_ConnectionPoint = point;
             this.m_aEventSinkHelpers = new ArrayList();
@@ -1005,8 +997,7 @@ namespace NETWORKLIST
         private void Init()
         {
             System.Runtime.InteropServices.ComTypes.IConnectionPoint point;
-            // DCB00009-570F-4A9B-8D69-199FDBA5723B, in the byte order of the first Init.
-            Guid riid = new Guid(new byte[] { 9, 0, 0xb0, 220, 15, 0x57, 0x9b, 0x4a, 0x8d, 0x69, 0x19, 0x9f, 0xdb, 0xa5, 0x72, 0x3b });
+            Guid riid = typeof(INetworkCostManagerEvents).GUID;
             this.m_ConnectionPointContainer.FindConnectionPoint(ref riid, out point);
             this.m_ConnectionPoint = point;
             this.m_aEventSinkHelpers = new ArrayList();
