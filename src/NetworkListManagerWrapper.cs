@@ -54,8 +54,8 @@ namespace NETWORKLIST
     public sealed class INetworkConnectionEvents_SinkHelper : INetworkConnectionEvents
     {
         /// <summary>
-        /// Holds the cookie returned by Advise. It stays zero until the provider sets it straight
-        /// after Advise succeeds.
+        /// Holds the cookie returned by Advise. It stays zero until Advise succeeds and writes the
+        /// cookie into it.
         /// </summary>
         public int m_dwCookie;
         public INetworkConnectionEvents_NetworkConnectionConnectivityChangedEventHandler m_NetworkConnectionConnectivityChangedDelegate;
@@ -140,13 +140,11 @@ namespace NETWORKLIST
                         this.Init();
                     }
                     INetworkConnectionEvents_SinkHelper sinkHelper = new INetworkConnectionEvents_SinkHelper();
-                    int pdwCookie = 0;
                     // Each subscription gets its own sink and its own Advise call, so one COM
                     // connection exists per delegate added, not one per provider.
-                    this.m_ConnectionPoint.Advise(sinkHelper, out pdwCookie);
                     // The cookie from Advise is the only handle Unadvise accepts later, so it is
                     // stored on the sink that owns the subscription.
-                    sinkHelper.m_dwCookie = pdwCookie;
+                    this.m_ConnectionPoint.Advise(sinkHelper, out sinkHelper.m_dwCookie);
                     sinkHelper.m_NetworkConnectionConnectivityChangedDelegate = value;
                     this.m_aEventSinkHelpers.Add(sinkHelper);
                 }
@@ -218,9 +216,7 @@ namespace NETWORKLIST
                         this.Init();
                     }
                     INetworkConnectionEvents_SinkHelper sinkHelper = new INetworkConnectionEvents_SinkHelper();
-                    int pdwCookie = 0;
-                    this.m_ConnectionPoint.Advise(sinkHelper, out pdwCookie);
-                    sinkHelper.m_dwCookie = pdwCookie;
+                    this.m_ConnectionPoint.Advise(sinkHelper, out sinkHelper.m_dwCookie);
                     sinkHelper.m_NetworkConnectionPropertyChangedDelegate = value;
                     this.m_aEventSinkHelpers.Add(sinkHelper);
                 }
@@ -375,11 +371,9 @@ namespace NETWORKLIST
                         this.Init();
                     }
                     INetworkEvents_SinkHelper sinkHelper = new INetworkEvents_SinkHelper();
-                    int pdwCookie = 0;
                     // If Advise throws, no sink is added, but a connection point that Init has
                     // just obtained stays cached for later adds.
-                    this.m_ConnectionPoint.Advise(sinkHelper, out pdwCookie);
-                    sinkHelper.m_dwCookie = pdwCookie;
+                    this.m_ConnectionPoint.Advise(sinkHelper, out sinkHelper.m_dwCookie);
                     sinkHelper.m_NetworkAddedDelegate = value;
                     this.m_aEventSinkHelpers.Add(sinkHelper);
                 }
@@ -440,9 +434,7 @@ namespace NETWORKLIST
                         this.Init();
                     }
                     INetworkEvents_SinkHelper sinkHelper = new INetworkEvents_SinkHelper();
-                    int pdwCookie = 0;
-                    this.m_ConnectionPoint.Advise(sinkHelper, out pdwCookie);
-                    sinkHelper.m_dwCookie = pdwCookie;
+                    this.m_ConnectionPoint.Advise(sinkHelper, out sinkHelper.m_dwCookie);
                     sinkHelper.m_NetworkConnectivityChangedDelegate = value;
                     this.m_aEventSinkHelpers.Add(sinkHelper);
                 }
@@ -495,9 +487,7 @@ namespace NETWORKLIST
                         this.Init();
                     }
                     INetworkEvents_SinkHelper sinkHelper = new INetworkEvents_SinkHelper();
-                    int pdwCookie = 0;
-                    this.m_ConnectionPoint.Advise(sinkHelper, out pdwCookie);
-                    sinkHelper.m_dwCookie = pdwCookie;
+                    this.m_ConnectionPoint.Advise(sinkHelper, out sinkHelper.m_dwCookie);
                     sinkHelper.m_NetworkDeletedDelegate = value;
                     this.m_aEventSinkHelpers.Add(sinkHelper);
                 }
@@ -550,9 +540,7 @@ namespace NETWORKLIST
                         this.Init();
                     }
                     INetworkEvents_SinkHelper sinkHelper = new INetworkEvents_SinkHelper();
-                    int pdwCookie = 0;
-                    this.m_ConnectionPoint.Advise(sinkHelper, out pdwCookie);
-                    sinkHelper.m_dwCookie = pdwCookie;
+                    this.m_ConnectionPoint.Advise(sinkHelper, out sinkHelper.m_dwCookie);
                     sinkHelper.m_NetworkPropertyChangedDelegate = value;
                     this.m_aEventSinkHelpers.Add(sinkHelper);
                 }
@@ -691,9 +679,7 @@ namespace NETWORKLIST
                         this.Init();
                     }
                     INetworkConnectionCostEvents_SinkHelper sinkHelper = new INetworkConnectionCostEvents_SinkHelper();
-                    int pdwCookie = 0;
-                    this.m_ConnectionPoint.Advise(sinkHelper, out pdwCookie);
-                    sinkHelper.m_dwCookie = pdwCookie;
+                    this.m_ConnectionPoint.Advise(sinkHelper, out sinkHelper.m_dwCookie);
                     sinkHelper.m_ConnectionCostChangedDelegate = value;
                     this.m_aEventSinkHelpers.Add(sinkHelper);
                 }
@@ -751,9 +737,7 @@ namespace NETWORKLIST
                         this.Init();
                     }
                     INetworkConnectionCostEvents_SinkHelper sinkHelper = new INetworkConnectionCostEvents_SinkHelper();
-                    int pdwCookie = 0;
-                    this.m_ConnectionPoint.Advise(sinkHelper, out pdwCookie);
-                    sinkHelper.m_dwCookie = pdwCookie;
+                    this.m_ConnectionPoint.Advise(sinkHelper, out sinkHelper.m_dwCookie);
                     sinkHelper.m_ConnectionDataPlanStatusChangedDelegate = value;
                     this.m_aEventSinkHelpers.Add(sinkHelper);
                 }
@@ -877,9 +861,7 @@ namespace NETWORKLIST
                         this.Init();
                     }
                     INetworkListManagerEvents_SinkHelper sinkHelper = new INetworkListManagerEvents_SinkHelper();
-                    int pdwCookie = 0;
-                    this.m_ConnectionPoint.Advise(sinkHelper, out pdwCookie);
-                    sinkHelper.m_dwCookie = pdwCookie;
+                    this.m_ConnectionPoint.Advise(sinkHelper, out sinkHelper.m_dwCookie);
                     sinkHelper.m_ConnectivityChangedDelegate = value;
                     this.m_aEventSinkHelpers.Add(sinkHelper);
                 }
@@ -1014,9 +996,7 @@ namespace NETWORKLIST
                         this.Init();
                     }
                     INetworkCostManagerEvents_SinkHelper sinkHelper = new INetworkCostManagerEvents_SinkHelper();
-                    int pdwCookie = 0;
-                    this.m_ConnectionPoint.Advise(sinkHelper, out pdwCookie);
-                    sinkHelper.m_dwCookie = pdwCookie;
+                    this.m_ConnectionPoint.Advise(sinkHelper, out sinkHelper.m_dwCookie);
                     sinkHelper.m_CostChangedDelegate = value;
                     this.m_aEventSinkHelpers.Add(sinkHelper);
                 }
@@ -1069,9 +1049,7 @@ namespace NETWORKLIST
                         this.Init();
                     }
                     INetworkCostManagerEvents_SinkHelper sinkHelper = new INetworkCostManagerEvents_SinkHelper();
-                    int pdwCookie = 0;
-                    this.m_ConnectionPoint.Advise(sinkHelper, out pdwCookie);
-                    sinkHelper.m_dwCookie = pdwCookie;
+                    this.m_ConnectionPoint.Advise(sinkHelper, out sinkHelper.m_dwCookie);
                     sinkHelper.m_DataPlanStatusChangedDelegate = value;
                     this.m_aEventSinkHelpers.Add(sinkHelper);
                 }
