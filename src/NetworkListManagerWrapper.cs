@@ -65,11 +65,11 @@ namespace NETWORKLIST
         /// A sink serves a single subscription, so a callback whose delegate is null, because the
         /// sink was created for the other event, is dropped silently.
         /// </summary>
-        public void NetworkConnectionConnectivityChanged(Guid connectionId, NLM_CONNECTIVITY NewConnectivity)
+        public void NetworkConnectionConnectivityChanged(Guid connectionId, NLM_CONNECTIVITY newConnectivity)
         {
             if (this.m_NetworkConnectionConnectivityChangedDelegate != null)
             {
-                this.m_NetworkConnectionConnectivityChangedDelegate(connectionId, NewConnectivity);
+                this.m_NetworkConnectionConnectivityChangedDelegate(connectionId, newConnectivity);
             }
         }
 
@@ -310,11 +310,11 @@ namespace NETWORKLIST
             }
         }
 
-        public void NetworkConnectivityChanged(Guid networkId, NLM_CONNECTIVITY NewConnectivity)
+        public void NetworkConnectivityChanged(Guid networkId, NLM_CONNECTIVITY newConnectivity)
         {
             if (this.m_NetworkConnectivityChangedDelegate != null)
             {
-                this.m_NetworkConnectivityChangedDelegate(networkId, NewConnectivity);
+                this.m_NetworkConnectivityChangedDelegate(networkId, newConnectivity);
             }
         }
 
@@ -617,14 +617,14 @@ namespace NETWORKLIST
         public INetworkConnectionCostEvents_ConnectionDataPlanStatusChangedEventHandler m_ConnectionDataPlanStatusChangedDelegate;
 
         /// <summary>
-        /// Flags may be a bit combination, so handlers should test bits rather than compare the
+        /// newCost may be a bit combination, so handlers should test bits rather than compare the
         /// whole value.
         /// </summary>
-        public void ConnectionCostChanged(Guid connectionId, uint Flags)
+        public void ConnectionCostChanged(Guid connectionId, uint newCost)
         {
             if (this.m_ConnectionCostChangedDelegate != null)
             {
-                this.m_ConnectionCostChangedDelegate(connectionId, Flags);
+                this.m_ConnectionCostChangedDelegate(connectionId, newCost);
             }
         }
 
